@@ -850,15 +850,13 @@ namespace Search.Net
 
                         using (SqlDataReader dr = cmd.ExecuteReader())
                         {
+                            // For an update, the matching documents are deleted once, before the
+                            // returned rows are added, so every returned row stays.
+                            if (eMoviment == Moviment.Update)
+                                writer.DeleteDocuments(query);
+
 		                    while (dr.Read()) 
 		                    {
-                                // For an update, the matching documents are deleted before each
-                                // returned row is added. This means only the last row survives
-                                // once the changes are flushed, since each delete runs against the
-                                // documents added before it.
-                                if (eMoviment == Moviment.Update)
-                                    writer.DeleteDocuments(query);
-
 			                    // The field settings are reloaded from the .fSP file for every
 			                    // row. When that file is missing, the list is null and every
 			                    // column is stored plainly with no boost.
@@ -1104,7 +1102,8 @@ namespace Search.Net
                     sTermSearch = '"' + sTermSearch + '"' + "~" + fApproximation.ToString().Replace(",", ".") + "f";
                 }
 
-                Int32 iIndexOf = sTermSearch.IndexOf(' ');
+                // A quoted phrase gets no boosts.
+                Int32 iIndexOf = (fApproximation < 1) ? -1 : sTermSearch.IndexOf(' ');
                 // Each space-separated term gets a boost that halves from left to right, starting
                 // at twice the word count. For example, "red car fast" has 3 words, so "red" gets
                 // ^6 and "car" gets ^3. The last word never gets one, because it has no space
@@ -1114,11 +1113,8 @@ namespace Search.Net
                 {
                     sTermSearch = sTermSearch.Substring(0, iIndexOf) + "^" + fMaxWeight.ToString() + sTermSearch.Substring(iIndexOf);
                     fMaxWeight /= 2;
-                    // The next space is searched from iIndexOf + 2, but the returned position is
-                    // taken relative to that substring rather than to the whole string. From the
-                    // second insertion on, the boost can therefore land at a different place than
-                    // the next word break.
-                    iIndexOf = sTermSearch.Substring(iIndexOf + 2).IndexOf(' ');
+                    // The next word break is the space after the one just boosted.
+                    iIndexOf = sTermSearch.IndexOf(' ', sTermSearch.IndexOf(' ', iIndexOf) + 1);
                 }
 
                 Query query = parser.Parse(sTermSearch);
@@ -1152,9 +1148,9 @@ namespace Search.Net
                 // from the first pass because that pass found none.
                 if (hits.Length == 0 && sTerm.IndexOf("*") == -1)
                 {
-                    // Each space gets "* " in front of it, so the boost suffixes added above end
-                    // up followed by a star. For example, "red^4 car" becomes "red^4* car*".
-                    query = parser.Parse(sTermSearch.Replace(" ", "* ") + "*");
+                    // Each of the caller's own words gets a "*" after it, without the boosts or
+                    // quotes added above. For example, "blu boa" becomes "blu* boa*".
+                    query = parser.Parse(sTerm.Trim().Replace(" ", "* ") + "*");
                     searcher.Search(query, collector);
                     results = collector.TopDocs();
                     hits = results.scoreDocs;
@@ -1219,7 +1215,7 @@ namespace Search.Net
             else
             {
                 // Only the CLR type names listed below map to numeric sort types. Any other type,
-                // and a null tType, sorts as a string. Decimals sort as LONG.
+                // and a null tType, sorts as a string. Decimals sort as DOUBLE.
                 switch (fi.tType.ToString())
                 {
                     case "System.String":
@@ -1238,10 +1234,10 @@ namespace Search.Net
                         return Lucene.Net.Search.SortField.LONG;
 
                     case "System.Decimal":
-                        return Lucene.Net.Search.SortField.LONG;
+                        return Lucene.Net.Search.SortField.DOUBLE;
 
                     case "System.Boolean":
-                        return Lucene.Net.Search.SortField.BYTE;
+                        return Lucene.Net.Search.SortField.STRING_VAL;
 
                     default:
                         return Lucene.Net.Search.SortField.STRING_VAL;
@@ -1481,8 +1477,8 @@ namespace Search.Net
                         fi = lstFields.Find(obj => obj.FieldName == drRow.GetName(i));
                     }
 
-                    // fi is not reset between columns. A column with no entry in the list
-                    // therefore reuses the settings of the last matched column before it.
+                    // fi is set again on every column: Find answers null for a column with no
+                    // entry in the list, which is then stored and analyzed plainly.
                     if (fi == null)
                     {
                         // Every column value is converted to a string and analyzed. Numeric and
