@@ -60,11 +60,13 @@ namespace Lucene.Net.Search
     {
         private readonly Lucene48::Lucene.Net.Index.DirectoryReader drReader;
         private readonly L48.IndexSearcher isInner;
+        private readonly Lucene48::Lucene.Net.Index.FieldInfos fiInfos;
 
         public IndexSearcher(Lucene.Net.Store.Directory path, Boolean readOnly)
         {
             drReader = Lucene48::Lucene.Net.Index.DirectoryReader.Open(path.Inner);
             isInner = new L48.IndexSearcher(drReader);
+            fiInfos = Lucene48::Lucene.Net.Index.MultiFields.GetMergedFieldInfos(drReader);
         }
 
         /// <summary>
@@ -73,7 +75,6 @@ namespace Lucene.Net.Search
         /// </summary>
         public override Document Doc(Int32 i)
         {
-            Lucene48::Lucene.Net.Index.FieldInfos fiInfos = Lucene48::Lucene.Net.Index.MultiFields.GetMergedFieldInfos(drReader);
             Document dDocument = new Document();
 
             foreach (Lucene48::Lucene.Net.Index.IIndexableField ifField in isInner.Doc(i).Fields)
