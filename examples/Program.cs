@@ -19,7 +19,7 @@ namespace Search.Net.Example
             string sConnectionString = Environment.GetEnvironmentVariable("SEARCHNET_CONNECTION") ?? "Server=localhost;Database=searchnet;User ID=searchnet;Password=searchnet";
             Int32 iNumberRecords;
 
-            Settings.DirectoryStoredIndex = Path.Combine(Path.GetTempPath(), "searchnet-example") + Path.DirectorySeparatorChar;
+            Settings.DirectoryStoredIndex = Path.Combine(Path.GetTempPath(), "searchnet-example");
             Settings.PrincipalLanguageInData = "en-US";
             System.IO.Directory.CreateDirectory(Settings.DirectoryStoredIndex);
 

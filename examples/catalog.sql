@@ -12,14 +12,14 @@ CREATE TABLE Product (
     Category VARCHAR(50) NOT NULL,
     Supplier VARCHAR(100) NOT NULL,
     Price DECIMAL(10,2) NOT NULL,
-    Stock INT NOT NULL,
+    Stock INT NULL,
     Active BOOLEAN NOT NULL
 ) DEFAULT CHARSET = utf8mb4;
 
 INSERT INTO Product VALUES
     (1, 'Red kayak', 'boats', 'Harbor Supply', 12.50, 7, TRUE),
     (2, 'Blue canoe', 'boats', 'River Works', 100.00, 30, TRUE),
-    (3, 'Paddle for the river', 'gear', 'River Works', 3.10, 40, FALSE),
+    (3, 'Paddle for the river', 'gear', 'River Works', 3.10, NULL, FALSE),
     (4, 'Açaí bowl', 'food', 'Green Farm', 9.90, 15, TRUE),
     (5, 'Blue life vest', 'gear', 'Harbor Supply', 45.00, 2, TRUE),
     (6, 'Sea kayak', 'boats', 'Harbor Supply', 80.00, 11, FALSE);

@@ -32,9 +32,7 @@ namespace Search.Net.Tests
         public DBIndexTests()
         {
             System.IO.Directory.CreateDirectory(sFolder);
-            // The index path is joined with "\\", a plain character of a name here: the trailing
-            // separator keeps the index and its .fSP file inside the fresh folder.
-            Settings.DirectoryStoredIndex = sFolder + Path.DirectorySeparatorChar;
+            Settings.DirectoryStoredIndex = sFolder;
             Settings.PrincipalLanguageInData = "en-US";
             Settings.StopWordsAnotherLanguage = new List<string>();
         }
@@ -56,7 +54,7 @@ namespace Search.Net.Tests
             Assert.False(dtRows.Columns.Contains("Supplier"));
             Assert.Equal(12.50m, dtRows.Select("ProductId = 1")[0]["Price"]);
             Assert.Equal(new[] { "ProductId|System.Int32", "Name|System.String|False|3", "Category|System.String", "Supplier|System.String|True|0", "Price|System.Decimal", "Stock|System.Int32", "Active|System.Boolean" },
-                File.ReadAllLines(Settings.DirectoryStoredIndex + "\\" + sProcedure + "\\" + sProcedure + ".fSP"));
+                File.ReadAllLines(Path.Combine(sFolder, sProcedure, sProcedure + ".fSP")));
         }
 
         [Fact]
@@ -70,7 +68,9 @@ namespace Search.Net.Tests
 
                 Assert.True(DBIndex.ReCreateDBIndex(sProcedure, sConnectionString, lstFields, true));
 
-                Assert.Equal(new[] { 7 }, Ids(DBIndex.Search("raft", sProcedure, out iNumberRecords)));
+                DataTable dtRows = DBIndex.Search("raft", sProcedure, out iNumberRecords);
+                Assert.Equal(new[] { 7 }, Ids(dtRows));
+                Assert.False(dtRows.Columns.Contains("Supplier"));
                 Assert.Empty(System.IO.Directory.GetDirectories(sFolder, "*_TEMP"));
             }
             finally
@@ -92,12 +92,15 @@ namespace Search.Net.Tests
                 Assert.Equal(2, DBIndex.UpdateRecordsInIndex(sProcedure, sConnectionString, lstKey, Moviment.Insert));
 
                 Execute("UPDATE Product SET Name = @Name WHERE ProductId = @Id", 7, "Yellow raft");
-                Assert.Equal(0, DBIndex.UpdateRecordsInIndex(sProcedure, sConnectionString, lstKey, Moviment.Update));
+                Assert.Equal(2, DBIndex.UpdateRecordsInIndex(sProcedure, sConnectionString, lstKey, Moviment.Update));
                 DataTable dtRows = DBIndex.FindInFields(lstKey, sProcedure, true);
                 Assert.Equal(new[] { "Grey raft", "Yellow raft" }, dtRows.Rows.Cast<DataRow>().Select(r => (string)r["Name"]).OrderBy(s => s));
 
                 Assert.Equal(2, DBIndex.UpdateRecordsInIndex(sProcedure, sConnectionString, lstKey, Moviment.Delete));
                 Assert.Null(DBIndex.FindInFields(lstKey, sProcedure, true));
+
+                Assert.Equal(1, DBIndex.UpdateRecordsInIndex(sProcedure, sConnectionString, new List<FieldFind>() { new FieldFind() { FieldName = "ProductId", Value = 1 } }, Moviment.Update));
+                Assert.Equal(new[] { 1, 6 }, Ids(DBIndex.Search("kayak", sProcedure, out iNumberRecords)).OrderBy(i => i));
             }
             finally
             {

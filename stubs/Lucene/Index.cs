@@ -22,6 +22,7 @@ namespace Lucene.Net.Index
         }
 
         private readonly L48.IndexWriter iwInner;
+        private readonly Lucene.Net.Store.Directory dFolder;
 
         /// <summary>
         /// Starts a new index when create is true, else opens the existing one or creates one
@@ -31,6 +32,7 @@ namespace Lucene.Net.Index
             L48.IndexWriterConfig iwcConfig = new L48.IndexWriterConfig(Lucene.Net.Util.Version.LUCENE_29.Match, a.Inner);
             iwcConfig.OpenMode = create ? L48.OpenMode.CREATE : L48.OpenMode.CREATE_OR_APPEND;
             iwInner = new L48.IndexWriter(d.Inner, iwcConfig);
+            dFolder = d;
         }
 
         /// <summary>
@@ -38,6 +40,11 @@ namespace Lucene.Net.Index
         /// </summary>
         public IndexWriter(Lucene.Net.Store.Directory d, Analyzer a, MaxFieldLength mfl) : this(d, a, false, mfl)
         {
+        }
+
+        public Lucene.Net.Store.Directory GetDirectory()
+        {
+            return dFolder;
         }
 
         public void AddDocument(Document doc)
@@ -77,6 +84,33 @@ namespace Lucene.Net.Index
         public void Close()
         {
             iwInner.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Reads the documents of an index, deleted ones included until they are merged away
+    /// </summary>
+    public sealed class IndexReader
+    {
+        private readonly L48.IndexReader irInner;
+
+        internal IndexReader(L48.IndexReader irReader)
+        {
+            irInner = irReader;
+        }
+
+        /// <summary>
+        /// Documents, deleted ones included; each number below it names one
+        /// </summary>
+        public Int32 MaxDoc()
+        {
+            return irInner.MaxDoc;
+        }
+
+        public Boolean IsDeleted(Int32 n)
+        {
+            Lucene48::Lucene.Net.Util.IBits bLive = L48.MultiFields.GetLiveDocs(irInner);
+            return bLive != null && !bLive.Get(n);
         }
     }
 }

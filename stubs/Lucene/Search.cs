@@ -69,12 +69,22 @@ namespace Lucene.Net.Search
             fiInfos = Lucene48::Lucene.Net.Index.MultiFields.GetMergedFieldInfos(drReader);
         }
 
+        public Lucene.Net.Index.IndexReader GetIndexReader()
+        {
+            return new Lucene.Net.Index.IndexReader(drReader);
+        }
+
         /// <summary>
         /// Stored fields of a document, in the order that they were added; a binary value is the
-        /// compressed form of a COMPRESS field
+        /// compressed form of a COMPRESS field. A deleted document throws, as in Lucene.Net 2.9.
         /// </summary>
         public override Document Doc(Int32 i)
         {
+            if (GetIndexReader().IsDeleted(i))
+            {
+                throw new ArgumentException("attempt to access a deleted document");
+            }
+
             Document dDocument = new Document();
 
             foreach (Lucene48::Lucene.Net.Index.IIndexableField ifField in isInner.Doc(i).Fields)

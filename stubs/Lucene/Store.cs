@@ -41,8 +41,19 @@ namespace Lucene.Net.Store
     /// </summary>
     public sealed class SimpleFSDirectory : Directory
     {
+        private readonly DirectoryInfo diFolder;
+
         public SimpleFSDirectory(DirectoryInfo diPath) : base(new Lucene48::Lucene.Net.Store.SimpleFSDirectory(diPath))
         {
+            diFolder = diPath;
+        }
+
+        /// <summary>
+        /// The folder
+        /// </summary>
+        public DirectoryInfo GetDirectory()
+        {
+            return diFolder;
         }
     }
 }

@@ -703,10 +703,10 @@ namespace Search.Net
                         dirIdx.Close();
 
                     // Delete LastIndex
-                    System.IO.Directory.Delete(Settings.DirectoryStoredIndex + "\\" + sProcedureName, true);
+                    System.IO.Directory.Delete(Path.Combine(Settings.DirectoryStoredIndex, sProcedureName), true);
 
                     // Move to 'Idx'
-                    System.IO.Directory.Move(Settings.DirectoryStoredIndex + "\\" + sProcedureName + "_TEMP", Settings.DirectoryStoredIndex + "\\" + sProcedureName);
+                    System.IO.Directory.Move(Path.Combine(Settings.DirectoryStoredIndex, sProcedureName + "_TEMP"), Path.Combine(Settings.DirectoryStoredIndex, sProcedureName));
                 }
 
                 bReturn = true;
@@ -760,14 +760,13 @@ namespace Search.Net
 
                 // create an index writer 
                 writer = new IndexWriter(dirInd, analyzer, IndexWriter.MaxFieldLength.UNLIMITED);
-                // The count taken before the change is compared with the count after the commit.
-                // The returned figure is the absolute net change in document count, not the number
-                // of rows touched. An update that deletes and re-adds the same number of documents
-                // returns 0.
+                // The count taken before the change is compared with the count after the commit:
+                // an insert or a delete answers the absolute net change in document count, and an
+                // update the rows that it wrote again.
                 iCount = writer.NumDocs();
 
                 //Update DOC
-                UpdateDoc(writer, sProcedureName, sConnectionString, lstFieldFind, eMoviment);
+                Int32 iRowsWritten = UpdateDoc(writer, sProcedureName, sConnectionString, lstFieldFind, eMoviment);
 
                 // write the changes to disk
                 writer.Commit();
@@ -778,6 +777,11 @@ namespace Search.Net
                 if (iCount < 0)
                 {
                     iCount *= -1;
+                }
+
+                if (eMoviment == Moviment.Update)
+                {
+                    iCount = iRowsWritten;
                 }
 
             }
@@ -802,7 +806,8 @@ namespace Search.Net
         /// <param name="sConnectionString">Connection String to be used</param>
         /// <param name="lstFieldFind">List of Fields to Find of Index</param>
         /// <param name="eMoviment">Define Moviment to Update</param>
-        private static void UpdateDoc(IndexWriter writer, string sProcedureName, string sConnectionString, List<FieldFind> lstFieldFind, Moviment eMoviment) 
+        /// <returns>Rows written to the index</returns>
+        private static Int32 UpdateDoc(IndexWriter writer, string sProcedureName, string sConnectionString, List<FieldFind> lstFieldFind, Moviment eMoviment) 
         {
             try
             {
@@ -810,6 +815,7 @@ namespace Search.Net
                 string[] termosToSearch = new string[lstFieldFind.Count];
                 BooleanClause.Occur[] occurs = new BooleanClause.Occur[lstFieldFind.Count];
                 Int32 index = 0;
+                Int32 iRowsWritten = 0;
 
                 foreach (FieldFind fi in lstFieldFind)
                 {
@@ -827,7 +833,7 @@ namespace Search.Net
                 if (eMoviment == Moviment.Delete)
                 {
                     writer.DeleteDocuments(query);
-                    return;
+                    return iRowsWritten;
                 }
 
                 if (ProviderConnection == ProviderType.SQLServer)
@@ -861,10 +867,13 @@ namespace Search.Net
 			                    // row. When that file is missing, the list is null and every
 			                    // column is stored plainly with no boost.
 			                    writer.AddDocument(IndexDocument(dr, LoadInfoFields(sProcedureName)));
+			                    iRowsWritten++;
 		                    }
                         }
                     }
                 }
+
+                return iRowsWritten;
 	        }
 	        catch (Exception ex)
 	        {
@@ -895,10 +904,11 @@ namespace Search.Net
                 throw new Exception("Fields for Find is Required");
             }
 
+            Searcher searcher = null;
+
             try
             { 
                 Directory directory = DefineDirName(sProcedureName);
-                Searcher searcher = null;
 
                 searcher = new IndexSearcher(directory, true);
 
@@ -946,8 +956,9 @@ namespace Search.Net
                     {
                         // The GetColumnError check is read as a guard on a column name. Fields
                         // stored compressed are the ones marked NotOutPut, and no column was
-                        // created for them, so they are skipped.
-                        if (fi.IsStored() && !fi.IsCompressed() && string.IsNullOrEmpty(dROw.GetColumnError(fi.Name())))
+                        // created for them, so they are skipped. Empty stored values, such as a
+                        // null number, are skipped too, so their cells stay DBNull.
+                        if (fi.IsStored() && !fi.IsCompressed() && string.IsNullOrEmpty(dROw.GetColumnError(fi.Name())) && !string.IsNullOrEmpty(fi.StringValue()))
                         {
                             dROw[fi.Name()] = fi.StringValue();
                         }
@@ -955,12 +966,15 @@ namespace Search.Net
 
                     dtReturn.Rows.Add(dROw);
                 }
-
-                searcher.Close();
             }
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                if (searcher != null)
+                    searcher.Close();
             }
 
             return dtReturn;
@@ -1055,6 +1069,7 @@ namespace Search.Net
             string sTermSearch = sTerm.Trim();
 
             DataTable dtReturn = null;
+            Searcher searcher = null;
 
             try
             {
@@ -1068,14 +1083,19 @@ namespace Search.Net
                 Directory directory = DefineDirName(sProcedureName);
                 List<FieldProcedure> lstFields = LoadInfoFields(sProcedureName);
 
-                Searcher searcher = null;
-
                 searcher = new IndexSearcher(directory, true);
 
-                // Document 0 serves as a template for the searchable field names, so the query
-                // targets the columns of the first indexed row. This throws if the index holds no
-                // documents.
-                Document dEmpty = searcher.Doc(0);
+                // The first document not deleted serves as a template for the searchable field
+                // names, so the query targets the columns of that row. An index with no such
+                // document gives an empty template, and the search finds nothing.
+                IndexReader reader = ((IndexSearcher)searcher).GetIndexReader();
+                Int32 iFirstDoc = 0;
+                while (iFirstDoc < reader.MaxDoc() && reader.IsDeleted(iFirstDoc))
+                {
+                    iFirstDoc++;
+                }
+
+                Document dEmpty = (iFirstDoc < reader.MaxDoc()) ? searcher.Doc(iFirstDoc) : new Document();
 
                 // The array is sized for all fields, but only indexed fields fill it. Any
                 // remaining slots stay null at the end of the array.
@@ -1097,9 +1117,10 @@ namespace Search.Net
                 if (fApproximation < 1) // Aproximation
                 {
                     // An approximation below 1 wraps the whole expression in quotes and appends
-                    // "~value" plus an "f". Replace turns a decimal comma into a dot so the value
-                    // parses the same under any culture; for example, 0,5 becomes ~0.5f.
-                    sTermSearch = '"' + sTermSearch + '"' + "~" + fApproximation.ToString().Replace(",", ".") + "f";
+                    // "~value". Replace turns a decimal comma into a dot so the value parses the
+                    // same under any culture; for example, 0,5 becomes ~0.5. The parser takes a
+                    // phrase's slop as whole words, so the words must stand side by side.
+                    sTermSearch = '"' + sTermSearch + '"' + "~" + fApproximation.ToString().Replace(",", ".");
                 }
 
                 // A quoted phrase gets no boosts.
@@ -1180,8 +1201,8 @@ namespace Search.Net
 
                     foreach (Field fi in d.GetFields())
                     {
-                        // Unlike FindInFields, empty stored values are skipped here, so their
-                        // cells stay DBNull.
+                        // As in FindInFields, empty stored values are skipped, so their cells
+                        // stay DBNull.
                         if (fi.IsStored() && !fi.IsCompressed() && string.IsNullOrEmpty(dROw.GetColumnError(fi.Name())) && !string.IsNullOrEmpty(fi.StringValue()))
                         {
                             dROw[fi.Name()] = fi.StringValue();
@@ -1190,12 +1211,15 @@ namespace Search.Net
 
                     dtReturn.Rows.Add(dROw);
                 }
-
-                searcher.Close();
             }
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                if (searcher != null)
+                    searcher.Close();
             }
 
             return dtReturn;
@@ -1216,7 +1240,7 @@ namespace Search.Net
             {
                 // Only the CLR type names listed below map to numeric sort types. Any other type,
                 // and a null tType, sorts as a string. Decimals sort as DOUBLE.
-                switch (fi.tType.ToString())
+                switch (Convert.ToString(fi.tType))
                 {
                     case "System.String":
                         return Lucene.Net.Search.SortField.STRING_VAL;
@@ -1310,11 +1334,11 @@ namespace Search.Net
 
             // When no .fSP file exists, this returns null, and callers treat that as "no field
             // settings".
-            if (File.Exists(Settings.DirectoryStoredIndex + "\\" + sProcedureName + "\\" + sProcedureName + ".fSP"))
+            if (File.Exists(Path.Combine(Settings.DirectoryStoredIndex, sProcedureName, sProcedureName + ".fSP")))
             {
                 try
                 {
-                    StreamReader file = System.IO.File.OpenText(Settings.DirectoryStoredIndex + "\\" + sProcedureName + "\\" + sProcedureName + ".fSP");
+                    StreamReader file = System.IO.File.OpenText(Path.Combine(Settings.DirectoryStoredIndex, sProcedureName, sProcedureName + ".fSP"));
                     
                     if (file !=null)
                     {
@@ -1362,11 +1386,12 @@ namespace Search.Net
         /// <param name="sProcedureName">Procedure Name to wich be generated an Index</param>
         /// <param name="drRow"></param>
         /// <param name="lstFields"></param>
-        private static void CreateInfoFields(string sProcedureName, SqlDataReader drRow, List<FieldProcedure> lstFields)
+        /// <param name="dDirectory">Folder of the index being built</param>
+        private static void CreateInfoFields(string sProcedureName, SqlDataReader drRow, List<FieldProcedure> lstFields, Directory dDirectory)
         {
             try
             {
-                StreamWriter file = System.IO.File.CreateText(Settings.DirectoryStoredIndex + "\\" + sProcedureName + "\\" + sProcedureName + ".fSP");
+                StreamWriter file = System.IO.File.CreateText(Path.Combine(((SimpleFSDirectory)dDirectory).GetDirectory().FullName, sProcedureName + ".fSP"));
                 FieldProcedure fi = null;
 
                 for (Int32 i = 0; i < drRow.FieldCount; i++)
@@ -1418,11 +1443,10 @@ namespace Search.Net
 
                         using (SqlDataReader drRow = command.ExecuteReader())
                         {
-                            // The .fSP field file is written into the index directory before any
-                            // rows are read, from the reader's schema. It is written to the
-                            // procedure's own directory even when the index is being built into
-                            // _TEMP.
-                            CreateInfoFields(sProcedureName, drRow, lstFields);
+                            // The .fSP field file is written before any rows are read, from the
+                            // reader's schema, into the folder the index is built in, so that
+                            // it moves with an index built into _TEMP.
+                            CreateInfoFields(sProcedureName, drRow, lstFields, writer.GetDirectory());
 
                             while (drRow.Read())
                             {
@@ -1520,8 +1544,8 @@ namespace Search.Net
         private static Directory DefineDirName(string sProcedureName)
         {
             // Each procedure gets its own index folder under Settings.DirectoryStoredIndex, named
-            // after the procedure. The path is built with a backslash separator.
-            return new SimpleFSDirectory(new DirectoryInfo(Settings.DirectoryStoredIndex + "\\" + sProcedureName));
+            // after the procedure.
+            return new SimpleFSDirectory(new DirectoryInfo(Path.Combine(Settings.DirectoryStoredIndex, sProcedureName)));
         }
 
         /// <summary>
