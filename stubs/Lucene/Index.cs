@@ -94,9 +94,15 @@ namespace Lucene.Net.Index
     {
         private readonly L48.IndexReader irInner;
 
+        /// <summary>
+        /// Documents not deleted; null when none is deleted
+        /// </summary>
+        private readonly Lucene48::Lucene.Net.Util.IBits bLive;
+
         internal IndexReader(L48.IndexReader irReader)
         {
             irInner = irReader;
+            bLive = L48.MultiFields.GetLiveDocs(irReader);
         }
 
         /// <summary>
@@ -109,7 +115,6 @@ namespace Lucene.Net.Index
 
         public Boolean IsDeleted(Int32 n)
         {
-            Lucene48::Lucene.Net.Util.IBits bLive = L48.MultiFields.GetLiveDocs(irInner);
             return bLive != null && !bLive.Get(n);
         }
     }

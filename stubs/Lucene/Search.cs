@@ -61,17 +61,19 @@ namespace Lucene.Net.Search
         private readonly Lucene48::Lucene.Net.Index.DirectoryReader drReader;
         private readonly L48.IndexSearcher isInner;
         private readonly Lucene48::Lucene.Net.Index.FieldInfos fiInfos;
+        private readonly Lucene.Net.Index.IndexReader irReader;
 
         public IndexSearcher(Lucene.Net.Store.Directory path, Boolean readOnly)
         {
             drReader = Lucene48::Lucene.Net.Index.DirectoryReader.Open(path.Inner);
             isInner = new L48.IndexSearcher(drReader);
             fiInfos = Lucene48::Lucene.Net.Index.MultiFields.GetMergedFieldInfos(drReader);
+            irReader = new Lucene.Net.Index.IndexReader(drReader);
         }
 
         public Lucene.Net.Index.IndexReader GetIndexReader()
         {
-            return new Lucene.Net.Index.IndexReader(drReader);
+            return irReader;
         }
 
         /// <summary>
@@ -80,7 +82,7 @@ namespace Lucene.Net.Search
         /// </summary>
         public override Document Doc(Int32 i)
         {
-            if (GetIndexReader().IsDeleted(i))
+            if (irReader.IsDeleted(i))
             {
                 throw new ArgumentException("attempt to access a deleted document");
             }
