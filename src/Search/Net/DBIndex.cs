@@ -936,20 +936,20 @@ namespace Search.Net
                 TopDocs results = collector.TopDocs();
                 ScoreDoc[] hits = results.scoreDocs;
 
-                for (Int32 docId = 0; docId < hits.Length; docId++)
+                for (Int32 iHit = 0; iHit < hits.Length; iHit++)
                 {
-                    Document d = searcher.Doc(hits[docId].doc);
+                    Document d = searcher.Doc(hits[iHit].doc);
 
                     if (dtReturn == null)
                     {
                         dtReturn = CreateDataTableFromDoc(sProcedureName, d, LoadInfoFields(sProcedureName));
                     }
 
-                    DataRow dROw = dtReturn.NewRow();
+                    DataRow dRow = dtReturn.NewRow();
 
-                    if (!Single.IsNaN(hits[docId].score))
+                    if (!Single.IsNaN(hits[iHit].score))
                     {
-                        dROw["SearchNetDBIndex_Score"] = hits[docId].score;
+                        dRow["SearchNetDBIndex_Score"] = hits[iHit].score;
                     }
 
                     foreach (Field fi in d.GetFields())
@@ -958,13 +958,13 @@ namespace Search.Net
                         // stored compressed are the ones marked NotOutPut, and no column was
                         // created for them, so they are skipped. Empty stored values, such as a
                         // null number, are skipped too, so their cells stay DBNull.
-                        if (fi.IsStored() && !fi.IsCompressed() && string.IsNullOrEmpty(dROw.GetColumnError(fi.Name())) && !string.IsNullOrEmpty(fi.StringValue()))
+                        if (fi.IsStored() && !fi.IsCompressed() && string.IsNullOrEmpty(dRow.GetColumnError(fi.Name())) && !string.IsNullOrEmpty(fi.StringValue()))
                         {
-                            dROw[fi.Name()] = fi.StringValue();
+                            dRow[fi.Name()] = fi.StringValue();
                         }
                     }
 
-                    dtReturn.Rows.Add(dROw);
+                    dtReturn.Rows.Add(dRow);
                 }
             }
             catch (Exception ex)
@@ -1095,14 +1095,14 @@ namespace Search.Net
                     iFirstDoc++;
                 }
 
-                Document dEmpty = (iFirstDoc < reader.MaxDoc()) ? searcher.Doc(iFirstDoc) : new Document();
+                Document dTemplate = (iFirstDoc < reader.MaxDoc()) ? searcher.Doc(iFirstDoc) : new Document();
 
                 // The array is sized for all fields, but only indexed fields fill it. Any
                 // remaining slots stay null at the end of the array.
-                string[] aFields = new string[dEmpty.GetFields().Count];
+                string[] aFields = new string[dTemplate.GetFields().Count];
 
                 Int32 iIndex = 0;
-                foreach (Field fi in dEmpty.GetFields())
+                foreach (Field fi in dTemplate.GetFields())
                 {
                     if (fi.IsIndexed())
                     {
@@ -1183,33 +1183,33 @@ namespace Search.Net
 
                 // This loop bounds the page window. For example, page index 2 with page size 10
                 // reads hits 20 through 29, stopping early if there are fewer hits.
-                for (Int32 docId = iPageIndex * iPageSize; docId < hits.Length && docId < (iPageIndex + 1) * iPageSize; docId++)
+                for (Int32 iHit = iPageIndex * iPageSize; iHit < hits.Length && iHit < (iPageIndex + 1) * iPageSize; iHit++)
                 {
-                    Document d = searcher.Doc(hits[docId].doc);
+                    Document d = searcher.Doc(hits[iHit].doc);
 
                     if (dtReturn == null)
                     {
                         dtReturn = CreateDataTableFromDoc(sProcedureName, d, lstFields);
                     }
 
-                    DataRow dROw = dtReturn.NewRow();
+                    DataRow dRow = dtReturn.NewRow();
 
-                    if (!Single.IsNaN(hits[docId].score))
+                    if (!Single.IsNaN(hits[iHit].score))
                     {
-                        dROw["SearchNetDBIndex_Score"] = hits[docId].score;
+                        dRow["SearchNetDBIndex_Score"] = hits[iHit].score;
                     }
 
                     foreach (Field fi in d.GetFields())
                     {
                         // As in FindInFields, empty stored values are skipped, so their cells
                         // stay DBNull.
-                        if (fi.IsStored() && !fi.IsCompressed() && string.IsNullOrEmpty(dROw.GetColumnError(fi.Name())) && !string.IsNullOrEmpty(fi.StringValue()))
+                        if (fi.IsStored() && !fi.IsCompressed() && string.IsNullOrEmpty(dRow.GetColumnError(fi.Name())) && !string.IsNullOrEmpty(fi.StringValue()))
                         {
-                            dROw[fi.Name()] = fi.StringValue();
+                            dRow[fi.Name()] = fi.StringValue();
                         }
                     }
 
-                    dtReturn.Rows.Add(dROw);
+                    dtReturn.Rows.Add(dRow);
                 }
             }
             catch (Exception ex)
