@@ -563,12 +563,10 @@ namespace Search.Net
 
             try
             {
-                Directory dirInd = DefineDirName(sProcedureName);
-
                 Analyzer analyzer = new StandardAnalyzerSearchDBIndex(Lucene.Net.Util.Version.LUCENE_29, StopWords());
 
-                // Passing create = true replaces any existing index in the target directory. The
-                // directory is the one passed in (the live one or _TEMP), not dirInd.
+                // Passing create = true replaces any existing index in the target directory, the
+                // one passed in (the live one or _TEMP).
                 writer = new IndexWriter(dDirectory, analyzer, true, IndexWriter.MaxFieldLength.UNLIMITED);
 
                 IndexDocs(writer, sProcedureName, sConnectionString, lstFieldProcedure);
